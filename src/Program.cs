@@ -16,12 +16,12 @@ namespace Ralrolix.GetLastWeekTrace
             Console.WriteLine("同步开始");
             // The start and end log entries use the local clock at second precision, so the gap
             // between them is the run time.
-            LogHelper.WriteLog($"{System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}", "同步开始");
+            LogHelper.WriteLog(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "同步开始");
 
             SyncDataFromProductCloud();
             
 
-            LogHelper.WriteLog($"{System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}", "同步结束");
+            LogHelper.WriteLog(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "同步结束");
             Console.WriteLine("同步完成");
             // The process ends with exit code 0 once the end of the sync has been logged.
             Environment.Exit(0);
