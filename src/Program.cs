@@ -40,10 +40,10 @@ namespace Ralrolix.GetLastWeekTrace
                 {
                     // Any empty or non-numeric piece throws here, so an empty input string or a
                     // trailing comma fails the whole call.
-                    var idd = decimal.Parse(t);
+                    var id = decimal.Parse(t);
                     // An id with no matching contact gives a null row, and the empty-name check
                     // below drops it, so missing ids vanish without an error.
-                    var name = db.Queryable<CUS_Contacts>().First(w => w.Id == idd)?.Name ?? "";
+                    var name = db.Queryable<CUS_Contacts>().First(w => w.Id == id)?.Name ?? "";
                     if (name != "")
                     {
                         tempList.Add(name);
