@@ -51,8 +51,7 @@ namespace Ralrolix.GetLastWeekTrace
                 }
                 // Names are joined with the Chinese enumeration comma in input order, e.g. "A、B";
                 // if no names were found the result is an empty string.
-                var result = string.Join("、", tempList);
-                return result;
+                return string.Join("、", tempList);
             }
         }
 
